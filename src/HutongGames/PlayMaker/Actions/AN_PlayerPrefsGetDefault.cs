@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("PlayerPrefs")]
+	[Tooltip("Returns the value corresponding to key in the preference file if it exists.")]
+	public class AN_PlayerPrefsGetDefault : FsmStateAction
+	{
+		[Tooltip("Case sensitive key.")]
+		[CompoundArray("Count", "Key", "Variable")]
+		public FsmString[] keys;
+
+		[UIHint(UIHint.Variable)]
+		public FsmInt[] variables;
+
+		[UIHint(UIHint.Variable)]
+		public FsmInt[] defaultValue;
+
+		public override void Reset()
+		{
+			keys = new FsmString[1];
+			variables = new FsmInt[1];
+		}
+
+		public override void OnEnter()
+		{
+			for (var i = 0; i < keys.Length; i++)
+			{
+				// With || the body runs for any key that is not None, including an empty one. A
+				// None key with a null Value throws.
+				if (!keys[i].IsNone || !keys[i].Value.Equals(string.Empty))
+				{
+					// A set variable's current value takes precedence as the fallback, and
+					// defaultValue is used only when the variable is None. defaultValue must be at
+					// least as long as keys.
+					variables[i].Value = PlayerPrefs.GetInt(keys[i].Value, !variables[i].IsNone ? variables[i].Value : defaultValue[i].Value);
+				}
+			}
+			Finish();
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	public class Halloween_RandPos : FsmStateAction
+	{
+		public Halloween_RandPos()
+		{
+		}
+
+		public override void OnEnter()
+		{
+			Vector3 position = base.Owner.transform.position;
+			// Draws again until the point lies inside the camera view inset by 200 and at least 50
+			// draws have been made. i is kept between entries.
+			for (;;)
+			{
+				// Example: camera at 0, orthographicSize 540, aspect 16/9 gives x in [-760, 760]
+				// and y in [-340, 340].
+				float num = Camera.main.transform.position.x + Camera.main.orthographicSize * Camera.main.aspect - 200f;
+				float num2 = Camera.main.transform.position.x - Camera.main.orthographicSize * Camera.main.aspect + 200f;
+				float num3 = Camera.main.transform.position.y + Camera.main.orthographicSize - 200f;
+				float num4 = Camera.main.transform.position.y - Camera.main.orthographicSize + 200f;
+				// Random offset of up to ±distance on x and y around the owner. z is unchanged.
+				this.resPos.Value = new Vector3(position.x + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.y + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.z);
+				this.i++;
+				if (this.resPos.Value.x <= num && this.resPos.Value.x >= num2 && this.resPos.Value.y <= num3 && this.resPos.Value.y >= num4 && this.i >= 50)
+				{
+					break;
+				}
+			}
+			base.Finish();
+		}
+
+		public FsmVector3 resPos;
+
+		public FsmFloat distance;
+
+		private int i;
+	}
+}

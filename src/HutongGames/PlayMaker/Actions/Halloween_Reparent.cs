@@ -1,0 +1,37 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	public class Halloween_Reparent : FsmStateAction
+	{
+		public Halloween_Reparent()
+		{
+		}
+
+		/// <summary>
+		/// Global index 1–9 picks a slot: 1–3 under child 0, 4–6 under child 1, 7–9 under child 2,
+		/// each through that child's first child. Example: index 5 gives
+		/// GetChild(1).GetChild(0).GetChild(1).
+		/// </summary>
+		public override void OnEnter()
+		{
+			int value = FsmVariables.GlobalVariables.GetFsmInt("Velverel_Halloween_Index").Value;
+			GameObject value2 = FsmVariables.GlobalVariables.GetFsmGameObject("Velverel_Halloween_TanecGO").Value;
+			if (value <= 3)
+			{
+				this.parent.Value = value2.transform.GetChild(0).GetChild(0).GetChild(value - 1).gameObject;
+			}
+			if (value <= 6 && value > 3)
+			{
+				this.parent.Value = value2.transform.GetChild(1).GetChild(0).GetChild(value - 4).gameObject;
+			}
+			if (value <= 9 && value > 6)
+			{
+				this.parent.Value = value2.transform.GetChild(2).GetChild(0).GetChild(value - 7).gameObject;
+			}
+			base.Finish();
+		}
+
+		public FsmGameObject parent;
+	}
+}
