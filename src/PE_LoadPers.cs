@@ -122,7 +122,7 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
 
             if (template.transform.childCount > 0 && template.transform.GetChild(0).childCount > 0 && template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate != null)
             {
-                _fsm = _go.FindChild("GOLOVA").GetComponent<PlayMakerFSM>();
+                _fsm = _go.GetChildByName("GOLOVA").GetComponent<PlayMakerFSM>();
                 _fsm.SetFsmTemplate(template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate);
                 _fsm.enabled = false;
                 _fsm.enabled = true;

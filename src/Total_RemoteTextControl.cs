@@ -23,7 +23,7 @@ public class Total_RemoteTextControl : MonoBehaviour {
         // unchanged.
         try
         {
-            string str = "";
+            string str = RemoteSettings.GetString(variableName);
             string[] splitStr = str.Split(new char[] { '[', ']' });
             // Splitting "(en)[Hi](de)[Hallo]" on brackets gives "(en)", "Hi", "(de)", "Hallo", "".
             // Even entries lose their parentheses and become keys, and odd entries become the

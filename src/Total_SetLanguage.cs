@@ -36,24 +36,24 @@ public class Total_SetLanguage : MonoBehaviour {
 		// its scene state.
 		if (InAppProducts.instance.CountryCode == MageAppCountryCode.CN)
 		{
-			transform.gameObject.FindChild("zh").gameObject.SetActive(true);
+			transform.gameObject.GetChildByName("zh").gameObject.SetActive(true);
 		}
 		else if (InAppProducts.instance.CountryCode == MageAppCountryCode.TW)
 		{
-			transform.gameObject.FindChild("zh").gameObject.SetActive(false);
+			transform.gameObject.GetChildByName("zh").gameObject.SetActive(false);
 		}
 
-        textGO = transform.gameObject.FindChild(GlobalSingletonBehaviour<AppState>.instance.currentLangStr);
+        textGO = transform.gameObject.GetChildByName(GlobalSingletonBehaviour<AppState>.instance.currentLangStr);
         textGO.GetComponent<BoxCollider>().enabled = false;
 
-		textComponent = textGO.FindChild("Text").GetComponent<TMPro.TextMeshPro>();
+		textComponent = textGO.GetChildByName("Text").GetComponent<TMPro.TextMeshPro>();
 		textComponent.color = Color.yellow;
 
 		// The "msMY" and "id" entries have a second label, "Text (1)", which is also coloured.
 		// selectionGO then shows that second label's text.
 		if (textGO.name == "msMY" || textGO.name == "id")
 		{
-			textComponent = textGO.FindChild("Text (1)").GetComponent<TMPro.TextMeshPro>();
+			textComponent = textGO.GetChildByName("Text (1)").GetComponent<TMPro.TextMeshPro>();
 			textComponent.color = Color.yellow;
 		}
 
@@ -70,26 +70,26 @@ public class Total_SetLanguage : MonoBehaviour {
         var previousLanqVar = GlobalSingletonBehaviour<AppState>.instance.currentLangStr;
         GlobalSingletonBehaviour<AppState>.instance.currentLangStr = go.name;
         LocalizationManager.CurrentLanguageCode = go.name != "msMY" ? go.name : "ms-MY";
-        textComponent = go.FindChild("Text").GetComponent<TMPro.TextMeshPro>();
+        textComponent = go.GetChildByName("Text").GetComponent<TMPro.TextMeshPro>();
         textComponent.color = Color.yellow;
 
         if (go.name == "msMY" || go.name == "id")
         {
-            textComponent = go.FindChild("Text (1)").GetComponent<TMPro.TextMeshPro>();
+            textComponent = go.GetChildByName("Text (1)").GetComponent<TMPro.TextMeshPro>();
             textComponent.color = Color.yellow;
         }
 
         // The chosen entry's collider is switched off so that it can't be picked again while it is
         // selected.
-        transform.gameObject.FindChild(GlobalSingletonBehaviour<AppState>.instance.currentLangStr).GetComponent<BoxCollider>().enabled = false;
+        transform.gameObject.GetChildByName(GlobalSingletonBehaviour<AppState>.instance.currentLangStr).GetComponent<BoxCollider>().enabled = false;
         selectionGO.GetComponent<TMPro.TextMeshPro>().text = textComponent.text;
-        transform.gameObject.FindChild(previousLanqVar).FindChild("Text").GetComponent<TMPro.TextMeshPro>().color = Color.white;
+        transform.gameObject.GetChildByName(previousLanqVar).GetChildByName("Text").GetComponent<TMPro.TextMeshPro>().color = Color.white;
 
         if (previousLanqVar == "msMY" || previousLanqVar == "id")
         {
-            transform.gameObject.FindChild(previousLanqVar).FindChild("Text (1)").GetComponent<TMPro.TextMeshPro>().color = Color.white;
+            transform.gameObject.GetChildByName(previousLanqVar).GetChildByName("Text (1)").GetComponent<TMPro.TextMeshPro>().color = Color.white;
         }      
-        transform.gameObject.FindChild(previousLanqVar).GetComponent<BoxCollider>().enabled = true;
+        transform.gameObject.GetChildByName(previousLanqVar).GetComponent<BoxCollider>().enabled = true;
 
         // GameObject.Find returns null for missing or inactive objects, and the empty catches
         // absorb the exception that follows.

@@ -30,7 +30,7 @@ namespace HutongGames.PlayMaker
                         go = GameObject.Find(StartGameObjectNames[i]);
                         if (go != null)
                         {
-                            go.FindChild("CLOSE").GetComponent<PlayMakerFSM>().SendEvent("Total/SystemCloseForm");
+                            go.GetChildByName("CLOSE").GetComponent<PlayMakerFSM>().SendEvent("Total/SystemCloseForm");
                             break;
                         }
                     }
@@ -49,7 +49,7 @@ namespace HutongGames.PlayMaker
                             go = GameObject.Find(MapGameObjectNames[i]);
                             if (go != null)
                             {
-                                go.FindChild("CLOSE").GetComponent<PlayMakerFSM>().SendEvent("Total/SystemCloseForm");
+                                go.GetChildByName("CLOSE").GetComponent<PlayMakerFSM>().SendEvent("Total/SystemCloseForm");
                                 break;
                             }
                         }

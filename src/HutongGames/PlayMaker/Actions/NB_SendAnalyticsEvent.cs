@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Analytics;
 using System;
+using System.Collections.Generic;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -26,6 +27,11 @@ namespace HutongGames.PlayMaker.Actions
 		    if (String.IsNullOrEmpty(eventName.Value) || String.IsNullOrEmpty(parametr.Value) || String.IsNullOrEmpty(parametrValue.Value))
             {
                 Finish();
+                return;
+            }
+            if (!checkFirstLaunch.Value || PlayerPrefs.GetString("Total/FirstLaunch") == "True")
+            {
+                Analytics.CustomEvent(eventName.Value, new Dictionary<string, object> { { parametr.Value, parametrValue.Value } });
             }
             Finish();
         }

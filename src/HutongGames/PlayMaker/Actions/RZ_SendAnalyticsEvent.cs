@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine.Analytics;
 using HutongGames.PlayMaker;
 
@@ -18,6 +19,12 @@ namespace HutongGames.PlayMaker.Actions
             if (string.IsNullOrEmpty(eventName.Value) || string.IsNullOrEmpty(parametr.Value) || string.IsNullOrEmpty(parametrValue.Value))
             {
                 Finish();
+                return;
+            }
+
+            if (!checkFirstLaunch.Value || UnityEngine.PlayerPrefs.GetString("Total/FirstLaunch") == "True")
+            {
+                Analytics.CustomEvent(eventName.Value, new Dictionary<string, object> { { parametr.Value, parametrValue.Value } });
             }
 
             Finish();

@@ -23,13 +23,26 @@ namespace HutongGames.PlayMaker.Actions
             loadTime = 0f;
             // The coroutine keeps adding frame time to loadTime until OnLoadComplete stops it.
             timer = StartCoroutine(Timer(loadTime, 30));
+            StartCoroutine(LoadBandle());
 
             Finish();
         }
 
+        /// <summary>
+        /// Loads "sounds_&lt;language code&gt;" from the streaming assets folder, keeps it and
+        /// completes the load.
+        /// </summary>
+        IEnumerator LoadBandle()
+        {
+            AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(System.IO.Path.Combine(Application.streamingAssetsPath, "sounds_" + I2.Loc.LocalizationManager.CurrentLanguageCode));
+            yield return request;
+            bandle = request.assetBundle;
+            OnLoadComplete();
+        }
+
         void OnLoadComplete()
         {
-            FsmVariables.GlobalVariables.GetFsmObject("Total/AssetBandleSound").Value = null;
+            FsmVariables.GlobalVariables.GetFsmObject("Total/AssetBandleSound").Value = bandle.Value;
 
             // Rounded to two decimals before the zero check and bucketing, so 4.996 becomes 5 and
             // lands in "5<<8".
