@@ -49,7 +49,6 @@ namespace HutongGames.PlayMaker
 	{
 		public string Name { get; private set; }
 		public FsmEvent(string name) { Name = name; }
-		public static FsmEvent GetFsmEvent(string name) { return new FsmEvent(name); }
 	}
 
 	/// <summary>Named variables, one of each name and kind, made on first use.</summary>
@@ -82,7 +81,6 @@ namespace HutongGames.PlayMaker
 		public GameObject GameObject { get { return Owner.gameObject; } }
 		/// <summary>The last event sent to this FSM.</summary>
 		public FsmEvent LastEvent { get; private set; }
-		public FsmStateAction[] ActiveActions { get { return actions; } }
 
 		public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
 		{
@@ -144,7 +142,7 @@ namespace HutongGames.PlayMaker
 		public static T Instantiate<T>(T original, Transform parent) where T : UnityEngine.Object { return UnityEngine.Object.Instantiate(original, parent); }
 	}
 
-	public enum ActionCategory { GameObject, Transform, Logic, PlayerPrefs }
+	public enum ActionCategory { GameObject }
 	public enum UIHint { None, Variable }
 
 	[AttributeUsage(AttributeTargets.Class)]

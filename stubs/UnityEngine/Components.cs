@@ -48,7 +48,6 @@ namespace UnityEngine
 	{
 		public int depth;
 		public RenderTextureFormat format;
-		public bool created;
 
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
 		{
@@ -58,7 +57,7 @@ namespace UnityEngine
 			this.format = format;
 		}
 
-		public bool Create() { return created = true; }
+		public bool Create() { return true; }
 	}
 
 	/// <summary>Keeps its properties in a table; color is "_Color", mainTexture "_MainTex".</summary>
@@ -80,7 +79,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { properties[name] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(name); }
 		public void SetTexture(string name, Texture value) { properties[name] = value; }
-		public Vector4 GetVector(string name) { return Get<Vector4>(name); }
 		public void SetVector(string name, Vector4 value) { properties[name] = value; }
 	}
 
@@ -153,10 +151,7 @@ namespace UnityEngine
 		public Vector3 center;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-	}
+	public class SphereCollider : Collider { }
 
 	public class BoxCollider2D : Component
 	{
@@ -251,10 +246,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 }
 

@@ -23,7 +23,7 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && !Alive(this)); }
+		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
@@ -156,7 +156,7 @@ namespace UnityEngine
 		{
 			foreach (Transform child in transform.Cast<Transform>().ToList()) child.gameObject.DestroyObject();
 			foreach (Component c in components.ToArray()) c.DestroyComponent();
-			destroyed = true;
+			destroyed = transform.destroyed = true;
 			transform.parent?.children.Remove(transform);
 			SceneManager.objects.Remove(this);
 		}
@@ -314,8 +314,6 @@ namespace UnityEngine
 		{
 			if (routine != null) routine.stopped = true;
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class ScriptableObject : Object
@@ -362,7 +360,6 @@ namespace UnityEngine
 		public static void Step(float deltaTime, params KeyCode[] keysUp)
 		{
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			Engine.keysUp.Clear();
 			Engine.keysUp.UnionWith(keysUp);
 			List<Behaviour> live = Live();
@@ -390,7 +387,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public static class Input
@@ -398,7 +394,7 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return Engine.keysUp.Contains(key); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 }
 
 namespace UnityEngine.SceneManagement

@@ -56,7 +56,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f, 1); } }
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -82,16 +81,14 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 	}
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
+		static readonly System.Random generator = new System.Random();
 
-		public static void InitState(int seed) { generator = new System.Random(seed); }
 		/// <summary>Max is exclusive.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 		/// <summary>Max is inclusive.</summary>

@@ -71,7 +71,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
@@ -167,8 +166,6 @@ namespace UnityEngine
 			if (!assetNames.Contains(name)) return null;
 			return new T { name = Path.GetFileNameWithoutExtension(name) };
 		}
-
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	/// <summary>Remote Settings: the values the host put there.</summary>
