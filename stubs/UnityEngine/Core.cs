@@ -37,18 +37,15 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
-
 		/// <summary>A deep copy of the object and its children under the parent, named
-		/// "&lt;name&gt;(Clone)"; a component argument copies its whole object.</summary>
+		/// "&lt;name&gt;(Clone)".</summary>
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			GameObject source = original is Component comp ? comp.gameObject : original as GameObject;
+			GameObject source = original as GameObject;
 			if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject copy = source.Clone(parent);
 			copy.name = source.name + "(Clone)";
 			copy.Awaken();
-			if (original is Component) return copy.GetComponent(original.GetType()) as T;
 			return copy as T;
 		}
 
@@ -123,7 +120,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		/// <summary>Active objects only: this one first, then its children depth first.</summary>
@@ -190,8 +186,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
