@@ -28,7 +28,7 @@ public static class RZ_OrthoboxCountriesAnalyzer
 
 
 	
-	static SystemLanguage MageAppToSystemLanguage(MageAppUILang lang)
+	public static SystemLanguage MageAppToSystemLanguage(MageAppUILang lang)
 	{
 		switch (lang) 
 		{

@@ -109,11 +109,26 @@ public class LanguageMenuTests : SceneTest
 public class LanguageActionTests : SceneTest
 {
 	[Fact]
-	public void AppState_starts_from_the_settings_default_and_parses_names()
+	public void AppState_starts_from_a_supported_device_language_and_keeps_it_across_scenes()
 	{
-		UnityEngine.Object.Destroy(AppState.instance.gameObject);
-		Assert.Equal(AppSettings.instance.ui.defaultLang, AppState.instance.currentLang);
+		CultureInfo culture = CultureInfo.CurrentUICulture;
+		try
+		{
+			CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+			UnityEngine.Object.Destroy(AppState.instance.gameObject);
+			Run(null, new Total_SetSystemLanguage());
+			Assert.Equal("de", PlayerPrefs.GetString("Total/GameLang"));
+
+			CultureInfo.CurrentUICulture = new CultureInfo("ar-SA");
+			UnityEngine.Object.Destroy(AppState.instance.gameObject);
+			Assert.Equal(AppSettings.instance.ui.defaultLang, AppState.instance.currentLang);
+		}
+		finally
+		{
+			CultureInfo.CurrentUICulture = culture;
+		}
 		AppState.instance.currentLangStr = "zh_tw";
+		UnityEngine.SceneManagement.SceneManager.LoadScene("MAP");
 		Assert.Equal(MageAppUILang.zh_tw, AppState.instance.currentLang);
 		Assert.Equal("zh_tw", AppState.instance.currentLangStr);
 	}
@@ -208,7 +223,7 @@ public class LanguageActionTests : SceneTest
 			Assert.Equal(1, PlayerPrefs.GetInt("EasterEnabled"));
 
 			AppState.instance.currentLang = MageAppUILang.en;
-			CultureInfo.CurrentUICulture = new CultureInfo("uk-UA");
+			CultureInfo.CurrentUICulture = new CultureInfo("sr-Latn-RS");
 			RZ_OrthoboxCountriesAnalyzer.CheckIsEnableOrthobox();
 			Assert.Equal(1, PlayerPrefs.GetInt("EasterEnabled"));
 		}

@@ -49,6 +49,12 @@ namespace UnityEngine
 			return copy as T;
 		}
 
+		/// <summary>Keeps the object, with its children, across scene loads.</summary>
+		public static void DontDestroyOnLoad(Object target)
+		{
+			SceneManager.kept.Add(target is Component c ? c.gameObject : (GameObject)target);
+		}
+
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in SceneManager.objects.ToArray())
@@ -401,15 +407,16 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		internal static readonly System.Collections.Generic.List<GameObject> objects = new System.Collections.Generic.List<GameObject>();
+		internal static readonly System.Collections.Generic.HashSet<GameObject> kept = new System.Collections.Generic.HashSet<GameObject>();
 		static Scene active = new Scene { name = "Main" };
 
-		/// <summary>Ends the current scene, destroying its objects, and starts a new empty one.</summary>
+		/// <summary>Ends the current scene, destroying its objects but the kept ones, and starts a
+		/// new one holding those.</summary>
 		public static void LoadScene(string sceneName)
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null) Object.Destroy(go);
-			objects.Clear();
-			Engine.coroutines.Clear();
+				if (go.transform.parent == null && !kept.Contains(go)) Object.Destroy(go);
+			objects.RemoveAll(go => !go);
 			active = new Scene { name = sceneName };
 		}
 

@@ -39,11 +39,14 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
-		/// <summary>The current UI culture's English language name, as "Russian" for ru-RU.</summary>
+		/// <summary>The current UI culture's English language name, as "Russian" for ru-RU;
+		/// SerboCroatian for Serbian, Croatian and Bosnian.</summary>
 		public static SystemLanguage systemLanguage
 		{
 			get
 			{
+				if (new[] { "sr", "hr", "bs" }.Contains(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName))
+					return SystemLanguage.SerboCroatian;
 				string language = CultureInfo.CurrentUICulture.EnglishName.Split(" (")[0];
 				return Enum.TryParse(language, out SystemLanguage value) ? value : SystemLanguage.Unknown;
 			}
