@@ -49,11 +49,11 @@ public class FirstPurchaseTicker : MonoBehaviour {
     {
         ticker += Time.deltaTime;
 
-        // ticker resets to 0 instead of subtracting 1, so at 1.03 the extra 0.03 s is dropped.
+        // Each full second is counted; the part past it carries over to the next.
         if (ticker >= 1)
         {
             PlayerPrefs.SetInt("Total/TimeToFirstPurchase", ++seconds);
-            ticker = 0;
+            ticker -= 1;
         }
 
         PlayerPrefs.Save();

@@ -93,7 +93,7 @@ public class AnalyticsTests : SceneTest
 			Run(null, Variant(v), Variant(v));
 
 		Assert.Equal(9, Sent.Count);
-		Assert.Matches("^TimeBetweenFirstLaunchAndFirstMiniGame N_Time=(30|31)$", Event(0));
+		Assert.Matches("^TimeBetweenFirstLaunchAndFirstMiniGame N_Time=(90|91)$", Event(0));
 		Assert.Equal(new[] { "FirstLaunchMiniGame N_Game=Cafe", "FirstMiniGameAfterPurchase N_Game=Cafe",
 			"TimeBetweenInstallAndPurchase N_TimeGroup=0-1 hour", "TimeBetweenInstallAndPurchase N_TimeGroup=0-1 hour",
 			"PlayingTimeBeforePurchase N_PlayingTime=180-300 seconds", "PlayingTimeBeforePurchase N_PlayingTime=180-300 seconds",
@@ -117,16 +117,18 @@ public class AnalyticsTests : SceneTest
 	public void FirstPurchaseTicker_stamps_the_first_day_once_and_counts_seconds()
 	{
 		new GameObject("Ticker").AddComponent<FirstPurchaseTicker>();
-		Frames(2, 0.6f);
+		Frames(12, 0.3f);
 		Assert.Matches(@"^\d{4}_\d+_\d+_\d+_\d+_$", PlayerPrefs.GetString("Total/FirstGameDay"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Total/TimeToFirstPurchase"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Total/TimeToFirstPurchase"));
+		Frames(13, 0.3f);
+		Assert.Equal(7, PlayerPrefs.GetInt("Total/TimeToFirstPurchase"));
 
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Next");
 		PlayerPrefs.SetString("Total/FirstGameDay", "2020_1_2_3_4_");
 		new GameObject("Ticker").AddComponent<FirstPurchaseTicker>();
 		Frames(3, 0.5f);
 		Assert.Equal("2020_1_2_3_4_", PlayerPrefs.GetString("Total/FirstGameDay"));
-		Assert.Equal(2, PlayerPrefs.GetInt("Total/TimeToFirstPurchase"));
+		Assert.Equal(8, PlayerPrefs.GetInt("Total/TimeToFirstPurchase"));
 	}
 
 	[Fact]
@@ -154,6 +156,10 @@ public class AnalyticsTests : SceneTest
 	{
 		Directory.CreateDirectory(Application.streamingAssetsPath);
 		string file = Path.Combine(Application.streamingAssetsPath, "sounds_de");
+		I2.Loc.LocalizationManager.CurrentLanguageCode = "de";
+		Run(null, new Total_LoadSoundBandle());
+		Engine.Step(0.1f);
+		Assert.False(PlayerPrefs.HasKey("de_audioLoaded") || Sent.Count > 0);
 		using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
 		{
 			zip.CreateEntry("assets/resources/sounds/hello.wav");
@@ -161,7 +167,6 @@ public class AnalyticsTests : SceneTest
 		}
 		try
 		{
-			I2.Loc.LocalizationManager.CurrentLanguageCode = "de";
 			Run(null, new Total_LoadSoundBandle());
 			Assert.Null(FsmVariables.GlobalVariables.GetFsmObject("Total/AssetBandleSound").Value);
 			Frames(2, 0.5f);

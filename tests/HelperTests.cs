@@ -7,18 +7,18 @@ using Xunit;
 public class PrefsActionTests : SceneTest
 {
 	[Fact]
-	public void AN_PlayerPrefsGetDefault_reads_ints_with_the_variable_or_default_as_fallback()
+	public void AN_PlayerPrefsGetDefault_reads_ints_with_the_default_or_variable_as_fallback()
 	{
 		PlayerPrefs.SetInt("stars", 5);
 		FsmInt none = new FsmInt { IsNone = true };
 		AN_PlayerPrefsGetDefault get = new AN_PlayerPrefsGetDefault
 		{
-			keys = new FsmString[] { "stars", "coins", "lives" },
-			variables = new FsmInt[] { 0, none, 3 },
-			defaultValue = new FsmInt[] { 0, 7, 9 },
+			keys = new FsmString[] { "stars", "lives", "gems" },
+			variables = new FsmInt[] { 0, 3, 0 },
+			defaultValue = new FsmInt[] { 0, none, 3 },
 		};
 		Run(null, get);
-		Assert.Equal(new[] { 5, 7, 3 }, System.Array.ConvertAll(get.variables, v => v.Value));
+		Assert.Equal(new[] { 5, 3, 3 }, System.Array.ConvertAll(get.variables, v => v.Value));
 	}
 
 	[Fact]

@@ -126,8 +126,13 @@ public class StoreTests : SceneTest
 		string[] names = { "ROL", "NUM", "FUN" };
 		for (int i = 0; i < 3; i++) materials[i] = new Material(Shader.Find("UI/Default")) { name = names[i] };
 
-		Run(null, new Total_IAPGamesOrder { gameObjects = tiles, gameMaterials = materials });
+		Total_IAPGamesOrder order = new Total_IAPGamesOrder { gameObjects = tiles, gameMaterials = materials };
+		PlayMakerFSM fsm = Run(null, order);
 		Assert.Equal(new[] { "NUM", "FUN", "ROL" }, Array.ConvertAll(tiles, t => t.Value.GetComponent<UnityEngine.UI.Image>().material.name));
+
+		PlayerPrefs.SetString("Total/GamesOrder", "FUN_ROL_NUM");
+		fsm.Fsm.EnterState(order);
+		Assert.Equal(new[] { "FUN", "ROL", "NUM" }, Array.ConvertAll(tiles, t => t.Value.GetComponent<UnityEngine.UI.Image>().material.name));
 	}
 
 	[Fact]

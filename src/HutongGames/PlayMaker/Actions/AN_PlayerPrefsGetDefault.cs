@@ -30,10 +30,9 @@ namespace HutongGames.PlayMaker.Actions
 				// None key with a null Value throws.
 				if (!keys[i].IsNone || !keys[i].Value.Equals(string.Empty))
 				{
-					// A set variable's current value takes precedence as the fallback, and
-					// defaultValue is used only when the variable is None. defaultValue must be at
-					// least as long as keys.
-					variables[i].Value = PlayerPrefs.GetInt(keys[i].Value, !variables[i].IsNone ? variables[i].Value : defaultValue[i].Value);
+					// A set defaultValue is the fallback for a missing key, else the variable's
+					// current value. defaultValue must be at least as long as keys.
+					variables[i].Value = PlayerPrefs.GetInt(keys[i].Value, !defaultValue[i].IsNone ? defaultValue[i].Value : variables[i].Value);
 				}
 			}
 			Finish();

@@ -24,12 +24,10 @@ namespace HutongGames.PlayMaker.Actions {
 				case EventVariants.TimeBetweenFirstLaunchAndFirstMiniGame: {
 						if(PlayerPrefs.GetString("Total/FirstLaunch") == "True" && !FsmVariables.GlobalVariables.GetFsmBool("Total/TimeBetweenFirstLaunchAndFirstMiniGame").Value) {
 							DateTime d = DateTime.Parse(PlayerPrefs.GetString("Total/FirstLaunchTime"));
-							// TimeSpan.Seconds is only the 0-59 seconds component, not the total,
-							// so 90 seconds reports 30.
-							Debug.Log("TimeBetweenFirstLaunchAndFirstMiniGame: " + (DateTime.Now - d).Seconds.ToString() + " seconds");
+							Debug.Log("TimeBetweenFirstLaunchAndFirstMiniGame: " + ((int)(DateTime.Now - d).TotalSeconds).ToString() + " seconds");
 							Analytics.CustomEvent("TimeBetweenFirstLaunchAndFirstMiniGame", new Dictionary<string , object >
 							{
-								{ string.Concat(local_IAP_mode,"Time"), (DateTime.Now - d).Seconds.ToString() }
+								{ string.Concat(local_IAP_mode,"Time"), ((int)(DateTime.Now - d).TotalSeconds).ToString() }
 							});
 
 							FsmVariables.GlobalVariables.GetFsmBool("Total/TimeBetweenFirstLaunchAndFirstMiniGame").Value = true;

@@ -32,15 +32,13 @@ namespace HutongGames.PlayMaker.Actions
 		};
 
 		private string gamesOrder = string.Empty;
-		/// <summary>
-		/// The dictionary and index persist across entries, so a second entry hits a duplicate key
-		/// and throws, and the tiles are left as they were.
-		/// </summary>
 		private Dictionary<string,int> gamesOrderDictionary = new Dictionary<string, int>();
 		private int index;
 
 		public override void OnEnter ()
 		{
+			gamesOrderDictionary.Clear();
+			index = 0;
 			try {
 				// Expects codes like "NUM_FUN_ROL": each '_' closes the three characters before
 				// it, and the last three are appended afterwards. Any malformed or empty string

@@ -30,12 +30,17 @@ namespace HutongGames.PlayMaker.Actions
 
         /// <summary>
         /// Loads "sounds_&lt;language code&gt;" from the streaming assets folder, keeps it and
-        /// completes the load.
+        /// completes the load. A load that gives no bundle only stops the timer.
         /// </summary>
         IEnumerator LoadBandle()
         {
             AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(System.IO.Path.Combine(Application.streamingAssetsPath, "sounds_" + I2.Loc.LocalizationManager.CurrentLanguageCode));
             yield return request;
+            if (request.assetBundle == null)
+            {
+                StopCoroutine(timer);
+                yield break;
+            }
             bandle = request.assetBundle;
             OnLoadComplete();
         }
