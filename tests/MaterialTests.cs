@@ -85,10 +85,15 @@ public class MaterialTests : SceneTest
 		Assert.Same(texture, Mat(root).mainTexture);
 
 		GameObject named = Drawn(null, "Named");
-		RZ_CreateShadowObject custom = new RZ_CreateShadowObject { color = shadow, sourceName = true, isRecursive = false, OptionallyShader = "My/RGBA" };
+		Texture alpha = new Texture { name = "alpha" };
+		Mat(named).SetTexture("_AlphaMap", alpha);
+		Shader.Find("My/RGB+A").properties.UnionWith(new[] { "_AlphaMap", "_MainTex_Alpha" });
+		RZ_CreateShadowObject custom = new RZ_CreateShadowObject { color = shadow, sourceName = true, isRecursive = false, OptionallyShader = "My/RGBA", Alpha = true };
 		Run(named, custom);
 		Assert.Equal("Named", named.name);
 		Assert.Equal("My/RGB+A", Mat(named).shader.name);
+		Assert.Same(alpha, Mat(named).GetTexture("_AlphaMap"));
+		Assert.Same(alpha, Mat(named).GetTexture("_MainTex_Alpha"));
 	}
 
 	[Fact]
@@ -140,6 +145,8 @@ public class EffectTests : SceneTest
 		animator.Play("Idle");
 		Engine.Step(0.1f);
 		Assert.False(target);
+		Engine.Step(0.1f);
+		Assert.True(dance);
 
 		Total_PlayAnimator without = new Total_PlayAnimator();
 		Run(new GameObject("NoAnimator"), without);

@@ -85,7 +85,7 @@ namespace HutongGames.PlayMaker
 		public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
 		{
 			GameObject given = ownerDefault?.GameObject?.Value;
-			return given != null ? given : GameObject;
+			return ReferenceEquals(given, null) ? GameObject : given;
 		}
 
 		public void Event(FsmEvent fsmEvent)

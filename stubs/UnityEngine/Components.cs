@@ -1,6 +1,7 @@
 // Stand-in for Unity's built-in components (UnityEngine, UnityEngine.UI): camera, renderers,
 // meshes and materials without drawing, colliders, particles, animation and audio. They hold
-// the values the game and the host give them; Camera.Render draws nothing.
+// the values the game and the host give them; Camera.Render draws nothing. The host declares a
+// shader's property names, as the renderer knows them, with Shader.Find(name).properties.Add.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +34,14 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
+		static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+		public readonly HashSet<string> properties = new HashSet<string>();
+
+		public static Shader Find(string name)
+		{
+			if (!shaders.TryGetValue(name, out Shader shader)) shaders[name] = shader = new Shader { name = name };
+			return shader;
+		}
 	}
 
 	public class Texture : Object
@@ -71,7 +79,7 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-		public bool HasProperty(string name) { return properties.ContainsKey(name); }
+		public bool HasProperty(string name) { return properties.ContainsKey(name) || (shader != null && shader.properties.Contains(name)); }
 		T Get<T>(string name) { return properties.TryGetValue(name, out object v) && v is T t ? t : default(T); }
 		public Color GetColor(string name) { return Get<Color>(name); }
 		public void SetColor(string name, Color value) { properties[name] = value; }
