@@ -52,7 +52,7 @@ namespace UnityEngine
 		/// <summary>Keeps the object, with its children, across scene loads.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			SceneManager.kept.Add(target is Component c ? c.gameObject : (GameObject)target);
+			SceneManager.kept.Add((GameObject)target);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
