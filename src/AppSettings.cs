@@ -430,10 +430,9 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
 		public string fullVersionAppId
 		{
 			get {
-				// Because of operator precedence this reads (usingLiteFullModel || not freemium) ?
-				// paid : freemium; the freemium id is returned only when the model is off and the
-				// active edition is freemium.
-				return usingLiteFullModel || activeAppType != MageAppType.freemium ? GetBundleIdentifier(MageAppType.paid) : GetBundleIdentifier(MageAppType.freemium);
+				// As fullVersionShortBundleId: in the lite-full model a freemium build is its own full
+				// version; otherwise the paid edition is.
+				return !usingLiteFullModel || activeAppType != MageAppType.freemium ? GetBundleIdentifier(MageAppType.paid) : GetBundleIdentifier(MageAppType.freemium);
 			}
 			private set { }
 		}

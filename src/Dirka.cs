@@ -9,8 +9,8 @@ public class Dirka : MonoBehaviour
 	private void Start()
 	{
 		this.part = this.PS.GetComponent<ParticleSystem>();
-		// The buffer is sized to the particle count at Start. GetParticles fills at most that
-		// many, so extra particles are not read.
+		// The buffer is sized to the particle count at Start, and again on a hit when the count
+		// has changed, so every live particle is read and set back.
 		this.p = new ParticleSystem.Particle[this.part.particleCount];
 	}
 
@@ -25,6 +25,10 @@ public class Dirka : MonoBehaviour
 		// frame that had a hit.
 		if (this.col)
 		{
+			if (this.p.Length != this.part.particleCount)
+			{
+				this.p = new ParticleSystem.Particle[this.part.particleCount];
+			}
 			this.part.GetParticles(this.p);
 			for (int i = 0; i < this.p.Length; i++)
 			{

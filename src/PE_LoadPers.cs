@@ -56,12 +56,12 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
             center = template.GetComponent<BoxCollider>().center;
         }
 
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < count && i < _arrNames.Length; i++)
         {
             string name;
 
             // Indices 0 to 6 cover all seven names. Repeats are redrawn, so no two spawns use the
-            // same prefab.
+            // same prefab, and at most seven are spawned.
             do
             {
                 name = _arrNames[Random.Range(0, 7)];
@@ -107,7 +107,7 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
             }
             // Only the first child, and its first child, of the sample are checked for FSM
             // templates.
-            if (template.transform.childCount > 0 && template.transform.GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate != null)
+            if (template.transform.childCount > 0 && template.transform.GetChild(0).GetComponent<PlayMakerFSM>() != null && template.transform.GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate != null)
             {
                 if (_go.transform.GetChild(0).GetComponent<PlayMakerFSM>() == null)
                 {
@@ -120,7 +120,7 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
                 _fsm.enabled = true;
             }
 
-            if (template.transform.childCount > 0 && template.transform.GetChild(0).childCount > 0 && template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate != null)
+            if (template.transform.childCount > 0 && template.transform.GetChild(0).childCount > 0 && template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>() != null && template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate != null)
             {
                 _fsm = _go.GetChildByName("GOLOVA").GetComponent<PlayMakerFSM>();
                 _fsm.SetFsmTemplate(template.transform.GetChild(0).GetChild(0).GetComponent<PlayMakerFSM>().FsmTemplate);
@@ -133,5 +133,7 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
             // One animal is spawned per frame.
             yield return new WaitForEndOfFrame();
         }
+
+        Finish();
     }
 }

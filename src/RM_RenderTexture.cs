@@ -106,7 +106,7 @@ public class RM_RenderTexture : MonoBehaviour
 		dark.SetActive(false);
 		
 		MeshRenderer darkRend = dark.AddComponent<MeshRenderer>();
-		Material darkMaterial = GetComponent<Renderer>().material;
+		Material darkMaterial = GetComponent<Renderer>() ? GetComponent<Renderer>().material : null;
 		darkMaterial = new Material(Shader.Find("BiniUber/RGB+A/TC/Blend: Alpha"));
 		darkMaterial.name = orthoTex.name + "_mat";
 		darkMaterial.mainTexture = orthoTex;

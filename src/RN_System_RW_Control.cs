@@ -13,8 +13,6 @@ public class RN_System_RW_Control : BaseOpenUrlButton
 		int _KeyRate = 0;
 		_Dev = "ANDROID_FORCIBLY_OPEN_STORE";
 
-		// Setting this to false here means the parental gate branch below never runs.
-		widgetSettings.parentalGate = false;
 		if (widgetSettings.parentalGate) {
 			GlobalSingletonBehaviour<AppState>.instance.parentalGateSvc.CreateUIView(p =>
 				{

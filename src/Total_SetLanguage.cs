@@ -19,13 +19,17 @@ public class Total_SetLanguage : MonoBehaviour {
 
 	private static string LanguageCode()
 	{
-		// AppState stores Malay as "msMY" but I2 expects "ms-MY". Every other string passes
-		// through unchanged, matching the mapping in SetLang.
+		// AppState stores Malay as "msMY" and Traditional Chinese as "zh_tw", but I2 expects
+		// "ms-MY" and "zh-TW", as in Total_SetSystemLanguage. Every other string passes through
+		// unchanged; SetLang uses the same mapping.
 		string localLanguage = GlobalSingletonBehaviour<AppState>.instance.currentLangStr;
 
 		// Special treatment for Malay language
 		if (localLanguage == "msMY")
 			return "ms-MY";
+
+		if (localLanguage == "zh_tw")
+			return "zh-TW";
 
 		return localLanguage;
 	}
@@ -69,7 +73,7 @@ public class Total_SetLanguage : MonoBehaviour {
         // after the switch.
         var previousLanqVar = GlobalSingletonBehaviour<AppState>.instance.currentLangStr;
         GlobalSingletonBehaviour<AppState>.instance.currentLangStr = go.name;
-        LocalizationManager.CurrentLanguageCode = go.name != "msMY" ? go.name : "ms-MY";
+        LocalizationManager.CurrentLanguageCode = LanguageCode();
         textComponent = go.GetChildByName("Text").GetComponent<TMPro.TextMeshPro>();
         textComponent.color = Color.yellow;
 
@@ -82,7 +86,10 @@ public class Total_SetLanguage : MonoBehaviour {
         // The chosen entry's collider is switched off so that it can't be picked again while it is
         // selected.
         transform.gameObject.GetChildByName(GlobalSingletonBehaviour<AppState>.instance.currentLangStr).GetComponent<BoxCollider>().enabled = false;
-        selectionGO.GetComponent<TMPro.TextMeshPro>().text = textComponent.text;
+        if (selectionGO != null)
+        {
+            selectionGO.GetComponent<TMPro.TextMeshPro>().text = textComponent.text;
+        }
         transform.gameObject.GetChildByName(previousLanqVar).GetChildByName("Text").GetComponent<TMPro.TextMeshPro>().color = Color.white;
 
         if (previousLanqVar == "msMY" || previousLanqVar == "id")

@@ -111,6 +111,10 @@ public class AnalyticsTests : SceneTest
 			new Total_AnalyticsFirstLaunchEvent { eventVariable = EventVariants.FirstLaunchMiniGame });
 		Assert.Equal(new[] { "TimeBetweenInstallAndPurchase TimeGroup=3-7 days", "PlayingTimeBeforePurchase PlayingTime=1-3 hour",
 			"GameStagesBeforePurchase GameStages=" }, Sent.Select((e, i) => Event(i)));
+
+		PlayerPrefs.SetString("Total/FirstLaunchTime", DateTime.Now.AddHours(-26).ToString());
+		Run(null, new Total_AnalyticsFirstLaunchEvent { eventVariable = EventVariants.TimeBetweenInstallAndPurchase });
+		Assert.Equal("TimeBetweenInstallAndPurchase TimeGroup=2-3 days", Event(3));
 	}
 
 	[Fact]
@@ -149,6 +153,10 @@ public class AnalyticsTests : SceneTest
 		RZ_FirstPurchaseConvertor later = new RZ_FirstPurchaseConvertor();
 		Run(null, later);
 		Assert.Equal(new[] { "1-2 hour", "3-7 days", ">600 seconds" }, new[] { later.PlayTimeSeconds.Value, later.PlayTimeDays.Value, later.WaitTime.Value });
+
+		PlayerPrefs.SetString("Total/FirstGameDay", DateTime.Now.AddHours(-26).ToString("yyyy_M_d_H_m_"));
+		Run(null, later);
+		Assert.Equal("2-3 days", later.PlayTimeDays.Value);
 	}
 
 	[Fact]

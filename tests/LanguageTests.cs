@@ -39,11 +39,11 @@ public class LanguageMenuTests : SceneTest
 		return label;
 	}
 
-	/// <summary>A language menu of en, ru, msMY (with a second label) and zh entries.</summary>
+	/// <summary>A language menu of en, ru, msMY (with a second label), zh and zh_tw entries.</summary>
 	static GameObject Menu()
 	{
 		GameObject menu = new GameObject("LangMenu");
-		foreach (string lang in new[] { "en", "ru", "msMY", "zh" })
+		foreach (string lang in new[] { "en", "ru", "msMY", "zh", "zh_tw" })
 		{
 			GameObject entry = Child(menu, lang);
 			entry.AddComponent<BoxCollider>();
@@ -85,6 +85,12 @@ public class LanguageMenuTests : SceneTest
 		Assert.True(msMY.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(Color.white, msMY.GetChildByName("Text (1)").GetComponent<TMPro.TextMeshPro>().color);
 		Assert.False(cross.activeSelf);
+
+		setLanguage.SetLang(menu.GetChildByName("zh_tw"));
+		Assert.Equal("zh-TW", LocalizationManager.CurrentLanguageCode);
+		LocalizationManager.CurrentLanguageCode = "en";
+		new GameObject("Menu").AddComponent<Total_SetLanguage>();
+		Assert.Equal("zh-TW", LocalizationManager.CurrentLanguageCode);
 	}
 
 	[Fact]
@@ -103,6 +109,9 @@ public class LanguageMenuTests : SceneTest
 		second.AddComponent<Total_SetLanguage>();
 		Engine.Step(0.1f);
 		Assert.False(second.GetChildByName("zh").activeSelf);
+
+		second.GetComponent<Total_SetLanguage>().SetLang(second.GetChildByName("ru"));
+		Assert.True(second.GetChildByName("en").GetComponent<BoxCollider>().enabled);
 	}
 }
 

@@ -42,6 +42,12 @@ public class MaterialTests : SceneTest
 		Frames(50);
 		Assert.False(camera);
 		Assert.Null(body.GetComponent<RM_RenderTexture>());
+
+		GameObject group = Child(pers, "Group");
+		Drawn(group, "Part").AddComponent<MeshFilter>().mesh = body.GetComponent<MeshFilter>().mesh;
+		group.AddComponent<RM_RenderTexture>().GOWithFSMTemplate = holder;
+		Engine.Step(0.1f);
+		Assert.Equal(4, Mat(group.GetChildByName("Pers_DARK")).mainTexture.width);
 	}
 
 	[Fact]
@@ -94,6 +100,14 @@ public class MaterialTests : SceneTest
 		Assert.Equal("My/RGB+A", Mat(named).shader.name);
 		Assert.Same(alpha, Mat(named).GetTexture("_AlphaMap"));
 		Assert.Same(alpha, Mat(named).GetTexture("_MainTex_Alpha"));
+
+		GameObject blob = Drawn(null, "Blob");
+		Material original = Mat(blob);
+		Run(blob, new RZ_CreateShadowObject { color = shadow, everyFrame = true });
+		Material first = Mat(blob);
+		Engine.Step(0.1f);
+		Assert.False(original || first);
+		Assert.True(Mat(blob));
 	}
 
 	[Fact]
@@ -126,6 +140,13 @@ public class MaterialTests : SceneTest
 		Run(null, new Halloween_MakeGhost { gameObject = pers, makeNormal = true });
 		Assert.Equal("Unlit/AndroidTransparentCaltavel", Mat(hair).shader.name);
 		Assert.Equal(new Color(0, 0, 0, 1), Mat(hair).color);
+
+		GameObject ghost = new GameObject("Ghost");
+		GameObject bare = Child(Child(ghost, "Body"), "Front");
+		Child(bare.transform.parent.gameObject, "Back");
+		GameObject face = Drawn(bare, "GOLOVA");
+		Run(null, new Halloween_MakeGhost { gameObject = ghost });
+		Assert.Equal("BiniUber/RGBA/TC/Blend: Alpha", Mat(face).shader.name);
 	}
 }
 
@@ -185,7 +206,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void Dirka_resets_the_particles_it_counted_at_start_after_a_hit_at_its_level()
+	public void Dirka_resets_all_its_particles_after_a_hit_at_its_level()
 	{
 		GameObject ps = new GameObject("PS");
 		ParticleSystem particles = ps.AddComponent<ParticleSystem>();
@@ -204,7 +225,7 @@ public class EffectTests : SceneTest
 		particles.SetParticles(new[] { At(1), At(6), At(7) }, 3);
 		hole.SendMessage("OnParticleCollision", ps);
 		Engine.Step(0.1f);
-		Assert.Equal(2, particles.particleCount);
+		Assert.Equal(3, particles.particleCount);
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
@@ -49,6 +50,11 @@ public class SceneTests : SceneTest
 		Assert.Equal(new Vector3(100, 0, -50), detal.transform.position);
 		Assert.True(flight.Finished);
 		Assert.Equal("LANDED", fsm.Fsm.LastEvent.Name);
+
+		flight.TargetPosition = new Vector3(0, 0, -90);
+		fsm.Fsm.EnterState(flight);
+		Frames(7, 0.1f);
+		Assert.Equal(-90, detal.transform.position.z);
 	}
 
 	[Fact]
@@ -73,6 +79,18 @@ public class SceneTests : SceneTest
 			Assert.Equal(new Vector3(2, 3, 1), animal.GetComponent<BoxCollider>().size);
 			Assert.Same(touch, animal.GetComponent<PlayMakerFSM>().FsmTemplate);
 		}
+	}
+
+	[Fact]
+	public void PE_LoadPers_spawns_at_most_the_seven_animals_and_finishes()
+	{
+		GameObject parent = new GameObject("Animals");
+		GameObject template = new GameObject("Template");
+		Child(Child(template, "Body"), "Head");
+		PE_LoadPers load = new PE_LoadPers { gameObjectsParent = parent, count = 8, templateObject = template };
+		Assert.True(Task.Run(() => { Run(null, load); Frames(8); }).Wait(10000));
+		Assert.Equal(7, parent.transform.childCount);
+		Assert.True(load.Finished);
 	}
 
 	[Fact]
@@ -101,6 +119,7 @@ public class SceneTests : SceneTest
 		Near(new Vector3(-240, -180, -400), level3.LorryPosR.Value);
 		Near(new Vector3(1500, -180, -400), level3.StartLorryPosR.Value);
 		Near(new Vector3(-192, -180, -400), other.LorryPosR.Value);
+		Assert.True(level3.Finished && other.Finished);
 		Near(new Vector3(110, 620, -770), level2.FoodPosUp.Value);
 		Near(new Vector3(110, 320, 130), level2.FoodPosDown.Value);
 		Assert.Equal(new[] { 130f, 330f }, new[] { level2.DownPosZ.Value, level2.ResPosZ.Value });
@@ -121,6 +140,11 @@ public class SceneTests : SceneTest
 			Vector3 p = rand.resPos.Value;
 			Assert.True(p.x >= 600 && p.x <= 760 && p.y >= -340 && p.y <= -200 && p.z == 5, p.ToString());
 		}
+
+		ghost.transform.position = new Vector3(5000, 0, 5);
+		Halloween_RandPos far = new Halloween_RandPos { distance = 100f };
+		Assert.True(Task.Run(() => Run(ghost, far)).Wait(10000));
+		Assert.Equal(760f, far.resPos.Value.x, 2);
 	}
 
 	[Fact]

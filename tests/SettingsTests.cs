@@ -55,7 +55,7 @@ public class SettingsTests : SceneTest
 
 		Assert.Equal("org.me.kids", info.bundleIdentifier);
 		Assert.Equal("org.me.*", info.GetBundleIdentifier(MageAppType.free));
-		Assert.Equal("org.me.kids", info.fullVersionAppId);
+		Assert.Equal("org.me.kidsfull", info.fullVersionAppId);
 		Assert.Equal("org.me.kids", info.liteVersionAppId);
 		Assert.False(info.trackFullVersion);
 		Assert.True(info.splitBinary);
@@ -76,6 +76,9 @@ public class SettingsTests : SceneTest
 		Assert.True(langs[MageAppUILang.en]);
 		Assert.True(langs[MageAppUILang.ru]);
 		Assert.False(langs[MageAppUILang.th]);
+
+		Set(info, "usingLiteFullModel", true);
+		Assert.Equal("org.me.kids", info.fullVersionAppId);
 	}
 
 	[Fact]

@@ -38,12 +38,15 @@ public class StoreTests : SceneTest
 	public void RN_System_RW_Control_asks_for_a_review_once_then_opens_the_store_page()
 	{
 		GameObject button = new GameObject("Rate");
-		button.AddComponent<RN_System_RW_Control>();
+		RN_System_RW_Control control = button.AddComponent<RN_System_RW_Control>();
 		SysUtilsProxy.apiLevel = 103;
 		Touch(button);
+		Assert.Empty(ReviewRequestProxy.requests);
+		UnityEngine.Object.Destroy(GameObject.Find("ParentalGate"));
 		Assert.Single(ReviewRequestProxy.requests);
 		Assert.Empty(Application.openedURLs);
 
+		control.widgetSettings.parentalGate = false;
 		Touch(button);
 		Assert.Equal(new[] { "market://details?id=com.publisher.gamefull" }, Application.openedURLs);
 		Assert.Null(GameObject.Find("ParentalGate"));

@@ -83,6 +83,7 @@ namespace UnityEngine
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 	}
 
 	public static class Random

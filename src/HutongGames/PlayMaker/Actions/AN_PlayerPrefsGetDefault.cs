@@ -26,9 +26,8 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			for (var i = 0; i < keys.Length; i++)
 			{
-				// With || the body runs for any key that is not None, including an empty one. A
-				// None key with a null Value throws.
-				if (!keys[i].IsNone || !keys[i].Value.Equals(string.Empty))
+				// Only a key that is set and not empty is read.
+				if (!keys[i].IsNone && !keys[i].Value.Equals(string.Empty))
 				{
 					// A set defaultValue is the fallback for a missing key, else the variable's
 					// current value. defaultValue must be at least as long as keys.

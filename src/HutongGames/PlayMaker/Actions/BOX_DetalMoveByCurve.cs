@@ -16,6 +16,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			this.time = 0f;
+			this.once = true;
 			this.go = base.Fsm.GetOwnerDefaultTarget(this.gameObject);
 			Vector3 position = this.go.transform.position;
 			Vector3 value = this.TargetPosition.Value;

@@ -44,6 +44,10 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				this.mat = go.GetComponent<MeshRenderer>().material;
 			}
+			else
+			{
+				return;
+			}
 			// makeNormal restores the unlit shader with a black tint. Otherwise the alpha-blend
 			// shader is applied.
 			if (this.makeNormal)

@@ -13,8 +13,9 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			Vector3 position = base.Owner.transform.position;
 			// Draws again until the point lies inside the camera view inset by 200 and at least 50
-			// draws have been made. i is kept between entries.
-			for (;;)
+			// draws have been made. i is kept between entries. After 1000 draws on this entry the
+			// last one is moved to the nearest point of the inset view.
+			for (int tries = 1; ; tries++)
 			{
 				// Example: camera at 0, orthographicSize 540, aspect 16/9 gives x in [-760, 760]
 				// and y in [-340, 340].
@@ -25,6 +26,11 @@ namespace HutongGames.PlayMaker.Actions
 				// Random offset of up to ±distance on x and y around the owner. z is unchanged.
 				this.resPos.Value = new Vector3(position.x + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.y + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.z);
 				this.i++;
+				if (tries >= 1000)
+				{
+					this.resPos.Value = new Vector3(Mathf.Clamp(this.resPos.Value.x, num2, num), Mathf.Clamp(this.resPos.Value.y, num4, num3), position.z);
+					break;
+				}
 				if (this.resPos.Value.x <= num && this.resPos.Value.x >= num2 && this.resPos.Value.y <= num3 && this.resPos.Value.y >= num4 && this.i >= 50)
 				{
 					break;

@@ -32,6 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 				float y = Camera.main.transform.position.y - orthographicSize + num4 / 4f + num4 / 12f * (float)num2;
 				this.LorryPosR.Value = new Vector3(num5, y, (float)(-300 + num * -100));
 				this.StartLorryPosR.Value = new Vector3(x, y, (float)(-300 + num * -100));
+				base.Finish();
 				return;
 			}
 			this.LorryPosR.Value = Vector3.zero;
@@ -48,6 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 			float y2 = Camera.main.transform.position.y - orthographicSize2 + num9 / 4f + num9 / 12f * (float)num7;
 			this.LorryPosR.Value = new Vector3(x3, y2, (float)(-300 + num6 * -100));
 			this.StartLorryPosR.Value = new Vector3(x2, y2, (float)(-300 + num6 * -100));
+			base.Finish();
 		}
 
 		public FsmInt LevelR;

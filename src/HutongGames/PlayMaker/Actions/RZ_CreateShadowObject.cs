@@ -116,6 +116,9 @@ namespace HutongGames.PlayMaker.Actions
 				mNew.SetFloat("_TexInfluence", 0f);
 				mNew.SetVector("_OutlineColor", new Vector4(0,0,0,0));
 				rend.material = mNew;
+				// The replaced material was this renderer's own copy; it is released so that
+				// repeated runs do not pile up materials.
+				Object.Destroy(mOrigin);
 			}
 		}
 		

@@ -90,9 +90,9 @@ namespace HutongGames.PlayMaker.Actions
 
             TimeSpan timeBetweenNow = DateTime.Now - firstGameDay;
 
-            // Days and Hours are components of the span, not totals. 25 hours elapsed gives Days 1
-            // and Hours 1, which is labelled "0-3 hour".
-            if (timeBetweenNow.Days <= 1)
+            // Within the first day the Hours component is the whole hours elapsed; from 24 hours on
+            // the span is labelled by whole days.
+            if (timeBetweenNow.Days < 1)
             {
                 if ((DateTime.Now - firstGameDay).Hours <= 3)
                 {
@@ -113,7 +113,8 @@ namespace HutongGames.PlayMaker.Actions
             }
             else
             {
-                // Days is at least 2 in this branch, so "2-3 days" covers 2 and 3 whole days.
+                // Days is at least 1 in this branch, so "2-3 days" covers 1 to 3 whole days, the
+                // second day on.
                 if ((DateTime.Now - firstGameDay).Days <= 3)
                 {
                     PlayTimeDays.Value = "2-3 days";

@@ -61,9 +61,9 @@ namespace HutongGames.PlayMaker.Actions {
 						// format.
 						DateTime d = DateTime.Parse(PlayerPrefs.GetString("Total/FirstLaunchTime"));
 						string timeGroup = string.Empty;
-						// Days and Hours are components, not totals; a gap of 1 day and 5 hours
-						// falls in the first branch and reports "1-5 hour".
-						if((DateTime.Now - d).Days <= 1) {
+						// Within the first day the Hours component is the whole hours elapsed;
+						// from 24 hours on the gap is grouped by whole days.
+						if((DateTime.Now - d).Days < 1) {
 							if((DateTime.Now - d).Hours <= 1) {
 								timeGroup = "0-1 hour";
 							} else if((DateTime.Now - d).Hours <= 5) {

@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker.Actions
                 hue = Random.Range(0f, 1f);
             }
 
-            MeshRenderer[] renderer = thisGameObject.GetComponentsInChildren<MeshRenderer>();
+            MeshRenderer[] renderer = thisGameObject ? thisGameObject.GetComponentsInChildren<MeshRenderer>() : null;
 
             if (thisGameObject)
             {
