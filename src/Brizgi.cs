@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Brizgi : MonoBehaviour
 {
-	public Brizgi()
-	{
-	}
-
 	/// <summary>
 	/// Only a particle hit from an object with a BoxCollider turns on the first child. Other
 	/// colliders do nothing.

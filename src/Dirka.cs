@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Dirka : MonoBehaviour
 {
-	public Dirka()
-	{
-	}
-
 	private void Start()
 	{
 		this.part = this.PS.GetComponent<ParticleSystem>();

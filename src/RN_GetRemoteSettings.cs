@@ -5,7 +5,4 @@ using UnityEngine;
 /// </summary>
 public class RN_GetRemoteSettings : MonoBehaviour
 {
-	public RN_GetRemoteSettings ()
-	{
-	}
 }

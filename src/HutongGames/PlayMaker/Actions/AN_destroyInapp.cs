@@ -5,9 +5,6 @@ namespace HutongGames.PlayMaker.Actions {
 		public FsmOwnerDefault own;
 		GameObject _go;
 
-		public AN_destroyInapp() {
-		}
-
 		/// <summary>
 		/// The owner target is read but not used; the action only broadcasts a close command to the
 		/// IAP UI.

@@ -9,10 +9,6 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmEvent equalOne;
 		GameObject go;
 
-		public An_hasKey()
-		{
-		}
-		
 		public override void OnEnter()
 		{
 			go = Fsm.GetOwnerDefaultTarget(obj);

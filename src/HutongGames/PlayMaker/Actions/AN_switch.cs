@@ -9,9 +9,6 @@ namespace HutongGames.PlayMaker.Actions
 		
 		GameObject go;
 		
-		public AN_switch() {
-		}
-		
 		public override void OnEnter() {
 			go = Fsm.GetOwnerDefaultTarget(obj);
 			

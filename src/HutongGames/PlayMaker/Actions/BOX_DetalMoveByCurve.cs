@@ -9,10 +9,6 @@ namespace HutongGames.PlayMaker.Actions
 	[ActionCategory("BOX_Transform")]
 	public class BOX_DetalMoveByCurve : FsmStateAction
 	{
-		public BOX_DetalMoveByCurve()
-		{
-		}
-
 		public override void OnEnter()
 		{
 			this.time = 0f;

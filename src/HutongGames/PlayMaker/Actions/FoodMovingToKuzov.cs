@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class FoodMovingToKuzov : FsmStateAction
 	{
-		public FoodMovingToKuzov()
-		{
-		}
-
 		/// <summary>
 		/// Places the food relative to the lorry. Level 2 puts x 100 to the right, other levels 100
 		/// to the left. The raised point is 600 up and 800 lower in z. The drop point is 300 up and

@@ -10,10 +10,6 @@ namespace HutongGames.PlayMaker.Actions
 	[Tooltip("Gets the Child of a GameObject by Index.\nE.g., O to get the first child. HINT: Use this with an integer variable to iterate through children.")]
 	public class GetChildNumEvFrame : FsmStateAction
 	{
-		public GetChildNumEvFrame()
-		{
-		}
-
 		public override void Reset()
 		{
 			this.gameObject = null;

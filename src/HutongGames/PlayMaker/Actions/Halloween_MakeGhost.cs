@@ -10,10 +10,6 @@ namespace HutongGames.PlayMaker.Actions
 	/// </summary>
 	public class Halloween_MakeGhost : FsmStateAction
 	{
-		public Halloween_MakeGhost()
-		{
-		}
-
 		public override void OnEnter()
 		{
 			this.count = this.gameObject.Value.transform.GetChild(0).GetChild(0).childCount;

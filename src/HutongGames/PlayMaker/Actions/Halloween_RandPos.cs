@@ -5,10 +5,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class Halloween_RandPos : FsmStateAction
 	{
-		public Halloween_RandPos()
-		{
-		}
-
 		public override void OnEnter()
 		{
 			Vector3 position = base.Owner.transform.position;

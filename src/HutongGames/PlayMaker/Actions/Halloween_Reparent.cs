@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class Halloween_Reparent : FsmStateAction
 	{
-		public Halloween_Reparent()
-		{
-		}
-
 		/// <summary>
 		/// Global index 1–9 picks a slot: 1–3 under child 0, 4–6 under child 1, 7–9 under child 2,
 		/// each through that child's first child. Example: index 5 gives

@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class LorrysPos : FsmStateAction
 	{
-		public LorrysPos()
-		{
-		}
-
 		/// <summary>
 		/// Puts lorry (IndexX, IndexY) in a screen grid and gives it an off-screen start on the
 		/// same row. z drops by 100 per column: column 0 gets -400, column 1 gets -500.

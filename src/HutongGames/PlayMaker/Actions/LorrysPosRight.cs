@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class LorrysPosRight : FsmStateAction
 	{
-		public LorrysPosRight()
-		{
-		}
-
 		/// <summary>
 		/// Right-side version of LorrysPos with R-suffixed variables. The row height and z per
 		/// column are the same.

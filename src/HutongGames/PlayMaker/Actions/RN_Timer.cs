@@ -13,9 +13,6 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmString timer;
 		DateTime d;
 		
-		public RN_Timer() {
-		}
-		
 		public override void OnEnter ()
 		{
 			d = DateTime.Now;

@@ -9,10 +9,6 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmFloat x;
 		public FsmFloat y;
 
-		public RZ_SetVector2 ()
-		{
-		}
-
 		/// <summary>
 		/// Copies the base vector first; x and y then override single components only when they are
 		/// set, so Value (3,4) with x = 9 gives (9,4).

@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class SetRateAndSpeed : FsmStateAction
 	{
-		public SetRateAndSpeed()
-		{
-		}
-
 		/// <summary>
 		/// Caches the owner's ParticleSystem once. OnUpdate pushes the rate and start size every
 		/// frame, so variable changes apply at once.

@@ -4,10 +4,6 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class Velverel_Halloween_NameForScenario : FsmStateAction
 	{
-		public Velverel_Halloween_NameForScenario()
-		{
-		}
-
 		/// <summary>
 		/// The 9th character of the great-grandparent's name is the group (1–3), and the 3rd
 		/// character of the parent's name is the slot. The name becomes P + slot + 3·(group−1).
