@@ -14,27 +14,15 @@ namespace HutongGames.PlayMaker.Actions
 			Vector3 position = this.Lorry.Value.transform.position;
 			if (this.Level.Value == 2)
 			{
-				float x = position.x + 100f;
-				float y = position.y + 600f;
-				float z = position.z - 800f;
-				this.FoodPosUp.Value = new Vector3(x, y, z);
-				float x2 = position.x + 100f;
-				float y2 = position.y + 300f;
-				float num = position.z + 100f;
-				this.FoodPosDown.Value = new Vector3(x2, y2, num);
-				this.DownPosZ.Value = num;
+				this.FoodPosUp.Value = new Vector3(position.x + 100f, position.y + 600f, position.z - 800f);
+				this.FoodPosDown.Value = new Vector3(position.x + 100f, position.y + 300f, position.z + 100f);
+				this.DownPosZ.Value = position.z + 100f;
 				this.ResPosZ.Value = position.z + 300f;
 				return;
 			}
-			float x3 = position.x - 100f;
-			float y3 = position.y + 600f;
-			float z2 = position.z - 800f;
-			this.FoodPosUp.Value = new Vector3(x3, y3, z2);
-			float x4 = position.x - 100f;
-			float y4 = position.y + 300f;
-			float num2 = position.z + 100f;
-			this.FoodPosDown.Value = new Vector3(x4, y4, num2);
-			this.DownPosZ.Value = num2;
+			this.FoodPosUp.Value = new Vector3(position.x - 100f, position.y + 600f, position.z - 800f);
+			this.FoodPosDown.Value = new Vector3(position.x - 100f, position.y + 300f, position.z + 100f);
+			this.DownPosZ.Value = position.z + 100f;
 			this.ResPosZ.Value = position.z + 300f;
 		}
 

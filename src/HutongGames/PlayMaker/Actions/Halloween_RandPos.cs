@@ -15,19 +15,19 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// Example: camera at 0, orthographicSize 540, aspect 16/9 gives x in [-760, 760]
 				// and y in [-340, 340].
-				float num = Camera.main.transform.position.x + Camera.main.orthographicSize * Camera.main.aspect - 200f;
-				float num2 = Camera.main.transform.position.x - Camera.main.orthographicSize * Camera.main.aspect + 200f;
-				float num3 = Camera.main.transform.position.y + Camera.main.orthographicSize - 200f;
-				float num4 = Camera.main.transform.position.y - Camera.main.orthographicSize + 200f;
+				float right = Camera.main.transform.position.x + Camera.main.orthographicSize * Camera.main.aspect - 200f;
+				float left = Camera.main.transform.position.x - Camera.main.orthographicSize * Camera.main.aspect + 200f;
+				float top = Camera.main.transform.position.y + Camera.main.orthographicSize - 200f;
+				float bottom = Camera.main.transform.position.y - Camera.main.orthographicSize + 200f;
 				// Random offset of up to ±distance on x and y around the owner. z is unchanged.
 				this.resPos.Value = new Vector3(position.x + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.y + UnityEngine.Random.Range(-this.distance.Value, this.distance.Value), position.z);
 				this.i++;
 				if (tries >= 1000)
 				{
-					this.resPos.Value = new Vector3(Mathf.Clamp(this.resPos.Value.x, num2, num), Mathf.Clamp(this.resPos.Value.y, num4, num3), position.z);
+					this.resPos.Value = new Vector3(Mathf.Clamp(this.resPos.Value.x, left, right), Mathf.Clamp(this.resPos.Value.y, bottom, top), position.z);
 					break;
 				}
-				if (this.resPos.Value.x <= num && this.resPos.Value.x >= num2 && this.resPos.Value.y <= num3 && this.resPos.Value.y >= num4 && this.i >= 50)
+				if (this.resPos.Value.x <= right && this.resPos.Value.x >= left && this.resPos.Value.y <= top && this.resPos.Value.y >= bottom && this.i >= 50)
 				{
 					break;
 				}

@@ -11,19 +11,19 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			int value = FsmVariables.GlobalVariables.GetFsmInt("Velverel_Halloween_Index").Value;
-			GameObject value2 = FsmVariables.GlobalVariables.GetFsmGameObject("Velverel_Halloween_TanecGO").Value;
-			if (value <= 3)
+			int index = FsmVariables.GlobalVariables.GetFsmInt("Velverel_Halloween_Index").Value;
+			GameObject tanecGO = FsmVariables.GlobalVariables.GetFsmGameObject("Velverel_Halloween_TanecGO").Value;
+			if (index <= 3)
 			{
-				this.parent.Value = value2.transform.GetChild(0).GetChild(0).GetChild(value - 1).gameObject;
+				this.parent.Value = tanecGO.transform.GetChild(0).GetChild(0).GetChild(index - 1).gameObject;
 			}
-			if (value <= 6 && value > 3)
+			if (index <= 6 && index > 3)
 			{
-				this.parent.Value = value2.transform.GetChild(1).GetChild(0).GetChild(value - 4).gameObject;
+				this.parent.Value = tanecGO.transform.GetChild(1).GetChild(0).GetChild(index - 4).gameObject;
 			}
-			if (value <= 9 && value > 6)
+			if (index <= 9 && index > 6)
 			{
-				this.parent.Value = value2.transform.GetChild(2).GetChild(0).GetChild(value - 7).gameObject;
+				this.parent.Value = tanecGO.transform.GetChild(2).GetChild(0).GetChild(index - 7).gameObject;
 			}
 			base.Finish();
 		}

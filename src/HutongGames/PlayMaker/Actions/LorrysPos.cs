@@ -16,18 +16,18 @@ namespace HutongGames.PlayMaker.Actions
 				this.StartLorryPos.Value = Vector3.zero;
 				float orthographicSize = Camera.main.orthographicSize;
 				float aspect = Camera.main.aspect;
-				int num = this.IndexX.Value + 1;
-				int num2 = this.IndexY.Value + 1;
-				float num3 = orthographicSize * aspect * 2f;
-				float num4 = orthographicSize * 2f;
+				int column = this.IndexX.Value + 1;
+				int row = this.IndexY.Value + 1;
+				float viewWidth = orthographicSize * aspect * 2f;
+				float viewHeight = orthographicSize * 2f;
 				// Level 3 starts left of the view and fills columns leftward from the right edge.
 				// Example: camera 0, size 540, aspect 16/9: IndexX 0 gives x = 960 − 192 − 480 =
 				// 288, and IndexY 0 gives y = −540 + 270 + 90 = −180.
-				float x = Camera.main.transform.position.x - orthographicSize * aspect - orthographicSize;
-				float num5 = Camera.main.transform.position.x + orthographicSize * aspect - num3 / 10f - num3 / 4f * (float)num;
-				float y = Camera.main.transform.position.y - orthographicSize + num4 / 4f + num4 / 12f * (float)num2;
-				this.LorryPos.Value = new Vector3(num5, y, (float)(-300 + num * -100));
-				this.StartLorryPos.Value = new Vector3(x, y, (float)(-300 + num * -100));
+				float startX = Camera.main.transform.position.x - orthographicSize * aspect - orthographicSize;
+				float lorryX = Camera.main.transform.position.x + orthographicSize * aspect - viewWidth / 10f - viewWidth / 4f * column;
+				float y = Camera.main.transform.position.y - orthographicSize + viewHeight / 4f + viewHeight / 12f * row;
+				this.LorryPos.Value = new Vector3(lorryX, y, -300 + column * -100);
+				this.StartLorryPos.Value = new Vector3(startX, y, -300 + column * -100);
 				base.Finish();
 				return;
 			}
@@ -35,17 +35,17 @@ namespace HutongGames.PlayMaker.Actions
 			this.StartLorryPos.Value = Vector3.zero;
 			float orthographicSize2 = Camera.main.orthographicSize;
 			float aspect2 = Camera.main.aspect;
-			int num6 = this.IndexX.Value + 1;
-			int num7 = this.IndexY.Value + 1;
-			float num8 = orthographicSize2 * aspect2 * 2f;
-			float num9 = orthographicSize2 * 2f;
-			float x2 = Camera.main.transform.position.x + orthographicSize2 * aspect2 + orthographicSize2;
+			int column2 = this.IndexX.Value + 1;
+			int row2 = this.IndexY.Value + 1;
+			float viewWidth2 = orthographicSize2 * aspect2 * 2f;
+			float viewHeight2 = orthographicSize2 * 2f;
+			float startX2 = Camera.main.transform.position.x + orthographicSize2 * aspect2 + orthographicSize2;
 			// Other levels start right of the view, and columns step width/2.5 from the left edge:
 			// IndexX 0 gives −960 + 768 = −192.
-			float x3 = Camera.main.transform.position.x - orthographicSize2 * aspect2 + num8 / 2.5f * (float)num6;
-			float y2 = Camera.main.transform.position.y - orthographicSize2 + num9 / 4f + num9 / 12f * (float)num7;
-			this.LorryPos.Value = new Vector3(x3, y2, (float)(-300 + num6 * -100));
-			this.StartLorryPos.Value = new Vector3(x2, y2, (float)(-300 + num6 * -100));
+			float lorryX2 = Camera.main.transform.position.x - orthographicSize2 * aspect2 + viewWidth2 / 2.5f * column2;
+			float y2 = Camera.main.transform.position.y - orthographicSize2 + viewHeight2 / 4f + viewHeight2 / 12f * row2;
+			this.LorryPos.Value = new Vector3(lorryX2, y2, -300 + column2 * -100);
+			this.StartLorryPos.Value = new Vector3(startX2, y2, -300 + column2 * -100);
 			base.Finish();
 		}
 

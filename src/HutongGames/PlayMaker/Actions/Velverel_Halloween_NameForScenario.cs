@@ -11,24 +11,24 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			GameObject gameObject = base.Owner.transform.parent.parent.parent.gameObject;
-			GameObject gameObject2 = base.Owner.transform.parent.gameObject;
-			if (gameObject.name.Substring(8, 1) == "1")
+			GameObject groupGO = base.Owner.transform.parent.parent.parent.gameObject;
+			GameObject slotGO = base.Owner.transform.parent.gameObject;
+			if (groupGO.name.Substring(8, 1) == "1")
 			{
-				base.Owner.name = "P" + gameObject2.name.Substring(2, 1);
-				base.Owner.transform.GetChild(0).name = gameObject2.name.Substring(2, 1) + "_PERS";
+				base.Owner.name = "P" + slotGO.name.Substring(2, 1);
+				base.Owner.transform.GetChild(0).name = slotGO.name.Substring(2, 1) + "_PERS";
 				return;
 			}
-			if (gameObject.name.Substring(8, 1) == "2")
+			if (groupGO.name.Substring(8, 1) == "2")
 			{
-				base.Owner.name = "P" + (int.Parse(gameObject2.name.Substring(2, 1)) + 3).ToString();
-				base.Owner.transform.GetChild(0).name = (int.Parse(gameObject2.name.Substring(2, 1)) + 3).ToString() + "_PERS";
+				base.Owner.name = "P" + (int.Parse(slotGO.name.Substring(2, 1)) + 3);
+				base.Owner.transform.GetChild(0).name = (int.Parse(slotGO.name.Substring(2, 1)) + 3) + "_PERS";
 				return;
 			}
-			if (gameObject.name.Substring(8, 1) == "3")
+			if (groupGO.name.Substring(8, 1) == "3")
 			{
-				base.Owner.name = "P" + (int.Parse(gameObject2.name.Substring(2, 1)) + 6).ToString();
-				base.Owner.transform.GetChild(0).name = (int.Parse(gameObject2.name.Substring(2, 1)) + 6).ToString() + "_PERS";
+				base.Owner.name = "P" + (int.Parse(slotGO.name.Substring(2, 1)) + 6);
+				base.Owner.transform.GetChild(0).name = (int.Parse(slotGO.name.Substring(2, 1)) + 6) + "_PERS";
 			}
 		}
 	}
