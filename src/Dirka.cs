@@ -28,8 +28,8 @@ public class Dirka : MonoBehaviour
 			this.part.GetParticles(this.p);
 			for (int i = 0; i < this.p.Length; i++)
 			{
-				Vector3 a = this.PS.transform.TransformPoint(this.p[i].position);
-				if (Mathf.Abs(a.y) - Mathf.Abs(base.gameObject.transform.position.y) < 0.0001)
+				Vector3 worldPosition = this.PS.transform.TransformPoint(this.p[i].position);
+				if (Mathf.Abs(worldPosition.y) - Mathf.Abs(base.gameObject.transform.position.y) < 0.0001)
 				{
 					this.part.SetParticles(this.p, this.p.Length);
 				}

@@ -18,7 +18,7 @@ public class Total_SetSystemLanguage : FsmStateAction
 		}
 		// Only "zh_tw" and "msMY" become regional codes; other currentLangStr values reach I2
 		// unchanged.
-		I2.Loc.LocalizationManager.CurrentLanguageCode = ((!(GlobalSingletonBehaviour<AppState>.instance.currentLangStr == "zh_tw")) ? ((!(GlobalSingletonBehaviour<AppState>.instance.currentLangStr == "msMY")) ? GlobalSingletonBehaviour<AppState>.instance.currentLangStr : "ms-MY") : "zh-TW");
+		I2.Loc.LocalizationManager.CurrentLanguageCode = GlobalSingletonBehaviour<AppState>.instance.currentLangStr == "zh_tw" ? "zh-TW" : GlobalSingletonBehaviour<AppState>.instance.currentLangStr == "msMY" ? "ms-MY" : GlobalSingletonBehaviour<AppState>.instance.currentLangStr;
 		base.Finish();
 	}
 }

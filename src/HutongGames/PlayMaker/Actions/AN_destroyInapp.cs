@@ -12,8 +12,7 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			_go = Fsm.GetOwnerDefaultTarget(own);
 
-			IAPAction action = IAPAction.Close;
-			Messenger.Broadcast<IAPAction, string>("mg_iapUICommand", action, string.Empty);
+			Messenger.Broadcast<IAPAction, string>("mg_iapUICommand", IAPAction.Close, string.Empty);
 			Finish();
 		}
 	}

@@ -29,15 +29,15 @@ namespace HutongGames.PlayMaker.Actions
 			UnityEngine.GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
 			// The first character must be a digit or this throws; a second character '0' is read
 			// as 10, so a name like "10x" gives 10.
-			int I2Int = (int.Parse (string.Empty + go.name[0]));
+			int number = int.Parse (string.Empty + go.name[0]);
 			if(go.name[1] == '0')
-				I2Int = 10;
+				number = 10;
 
 			//Check
-			bool Result = (I2Int == CorrectNum.Value);
+			bool isCorrect = number == CorrectNum.Value;
 					
 			//Is Correct
-			if(Result)
+			if(isCorrect)
 			{
 				// The prefix is added each time, so tapping the same object again adds another
 				// letter and changes the digit check.

@@ -15,11 +15,11 @@ namespace HutongGames.PlayMaker.Actions
 			this.once = true;
 			this.go = base.Fsm.GetOwnerDefaultTarget(this.gameObject);
 			Vector3 position = this.go.transform.position;
-			Vector3 value = this.TargetPosition.Value;
+			Vector3 target = this.TargetPosition.Value;
 			this.x1 = position.x;
-			this.x2 = value.x;
+			this.x2 = target.x;
 			this.y1 = position.y;
-			this.y2 = value.y;
+			this.y2 = target.y;
 			this.z = position.z;
 			this.ym = Mathf.Max(this.y1, this.y2) + this.Height.Value;
 			this.h = Mathf.Abs(this.ym - this.y1);

@@ -9,27 +9,27 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            string _array = string.Empty;
+            string savedLang = string.Empty;
 
             FsmVariables.GlobalVariables.GetFsmString("Total/GameLang").Value = string.Empty;
 
             // An empty saved value means first run. The app's current language is then stored, so
             // later runs keep it even if the app language changes.
-            _array = (PlayerPrefs.GetString("Total/GameLang"));
+            savedLang = PlayerPrefs.GetString("Total/GameLang");
 
-            if (_array.Length == 0)
+            if (savedLang.Length == 0)
             {
-                _array = GlobalSingletonBehaviour<AppState>.instance.currentLang.ToString();
-                UnityEngine.Debug.Log(_array);
+                savedLang = GlobalSingletonBehaviour<AppState>.instance.currentLang.ToString();
+                UnityEngine.Debug.Log(savedLang);
 
-                PlayerPrefs.SetString("Total/GameLang", _array.ToString());
-                activeLang.Value = _array.ToString();
-                activeLangForSound.Value = _array.ToString();
+                PlayerPrefs.SetString("Total/GameLang", savedLang);
+                activeLang.Value = savedLang;
+                activeLangForSound.Value = savedLang;
             }
             else
             {
-                activeLang.Value = (_array.ToString());
-                activeLangForSound.Value = (_array.ToString());
+                activeLang.Value = savedLang;
+                activeLangForSound.Value = savedLang;
             }
 
             Finish();

@@ -11,17 +11,17 @@ namespace HutongGames.PlayMaker.Actions
 	public class RN_Timer : FsmStateAction
 	{
 		public FsmString timer;
-		DateTime d;
+		DateTime enterTime;
 		
 		public override void OnEnter ()
 		{
-			d = DateTime.Now;
+			enterTime = DateTime.Now;
 			timer.Value = string.Empty;
 		}
 		
 		public override void OnExit ()
 		{
-			timer.Value = ((float)Math.Round((DateTime.Now - d).TotalSeconds,1)).ToString ();
+			timer.Value = ((float)Math.Round((DateTime.Now - enterTime).TotalSeconds,1)).ToString ();
 		}
 	}
 }

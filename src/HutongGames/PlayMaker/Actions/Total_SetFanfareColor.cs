@@ -26,17 +26,17 @@ namespace HutongGames.PlayMaker.Actions
                 hue = Random.Range(0f, 1f);
             }
 
-            MeshRenderer[] renderer = thisGameObject ? thisGameObject.GetComponentsInChildren<MeshRenderer>() : null;
+            MeshRenderer[] renderers = thisGameObject ? thisGameObject.GetComponentsInChildren<MeshRenderer>() : null;
 
             if (thisGameObject)
             {
-                for (int i = 0; i < renderer.Length; i++)
+                for (int i = 0; i < renderers.Length; i++)
                 {
                     // Reading .material gives each renderer its own material instance, so the
                     // shared asset keeps its hue.
-                    if (renderer[i].material.shader.name.Contains("HSV"))
+                    if (renderers[i].material.shader.name.Contains("HSV"))
                     {
-                        renderer[i].material.SetFloat("_H", hue);
+                        renderers[i].material.SetFloat("_H", hue);
                     }
                 }
             }
