@@ -64,7 +64,7 @@ public class PE_LoadPers : HutongGames.PlayMaker.FsmStateAction
             // same prefab, and at most seven are spawned.
             do
             {
-                name = _arrNames[Random.Range(0, 7)];
+                name = _arrNames[Random.Range(0, _arrNames.Length)];
             } while (_lstUsingName.Contains(name));
 
             _lstUsingName.Add(name);

@@ -89,8 +89,6 @@ public class RM_RenderTexture : MonoBehaviour
 		rendCam.Render();
 		rendAsset.Create();
 		
-		RenderTexture orthoTex = rendAsset;
-
 		GameObject dark = new GameObject();
 		dark.transform.parent = transform;
 		dark.transform.localPosition = new Vector3(0, 0, -50);
@@ -108,15 +106,15 @@ public class RM_RenderTexture : MonoBehaviour
 		MeshRenderer darkRend = dark.AddComponent<MeshRenderer>();
 		Material darkMaterial = GetComponent<Renderer>() ? GetComponent<Renderer>().material : null;
 		darkMaterial = new Material(Shader.Find("BiniUber/RGB+A/TC/Blend: Alpha"));
-		darkMaterial.name = orthoTex.name + "_mat";
-		darkMaterial.mainTexture = orthoTex;
+		darkMaterial.name = rendAsset.name + "_mat";
+		darkMaterial.mainTexture = rendAsset;
 		// Black tint with full alpha turns the rendered image into a silhouette.
 		darkMaterial.color = new Color(0, 0, 0, 1f);
 		darkRend.material = darkMaterial;
 		
 		MeshFilter darkFilter = dark.AddComponent<MeshFilter>();
 		Mesh darkMesh = new Mesh();
-		darkMesh.name = orthoTex.name + "_Mesh";
+		darkMesh.name = rendAsset.name + "_Mesh";
 		
 		Vector3[] vertices;
 		Vector2[] uv;
